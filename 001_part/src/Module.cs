@@ -23,10 +23,12 @@ internal partial class Module {
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe int RegOpenKeyExA(HKEY__* p0, sbyte* p1, uint p2, uint p3, HKEY__** p4);
 	
+	[DllImport("msvcrt.dll")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe void delete(void* p0);
 	
+	[DllImport("msvcrt.dll")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe void* @new(uint p0);
@@ -147,6 +149,7 @@ internal partial class Module {
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void NativeRoutine1();
 	
+	[DllImport("kernel32.dll")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void Sleep(uint p0);
