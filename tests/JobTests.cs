@@ -86,19 +86,9 @@ public unsafe class JobTests : IDisposable
 		string second = m_provider.NewFile("second.txt");
 		m_provider.Run("add", "", first, second);
 		m_provider.Run("checkout", "", second);
-		StringWriter error = new StringWriter();
-		TextWriter previous = Console.Error;
-		Console.SetError(error);
-		try
-		{
-			m_provider.Run("checkout", "", first, second);
-		}
-		finally
-		{
-			Console.SetError(previous);
-		}
+		string error = Provider.StandardError(() => m_provider.Run("checkout", "", first, second));
 		Assert.Equal("1\tin\t", m_provider.Stored(first));
-		Assert.Contains(second + " is already checked out", error.ToString());
+		Assert.Equal(second + " is already checked out", error.Trim());
 	}
 
 	[Fact]

@@ -89,6 +89,25 @@ public unsafe class Provider : IDisposable
 		timer.Dispose();
 	}
 
+	/// <summary>
+	/// What the action writes to standard error.
+	/// </summary>
+	public static string StandardError(Action action)
+	{
+		StringWriter error = new StringWriter();
+		TextWriter previous = Console.Error;
+		Console.SetError(error);
+		try
+		{
+			action();
+		}
+		finally
+		{
+			Console.SetError(previous);
+		}
+		return error.ToString();
+	}
+
 	public void Dispose()
 	{
 		Directory.Delete(Folder, true);

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using Rational.Test.Ft.Cm;
 using State = Rational.Test.Ft.Cm.ClearCase.State;
 using Xunit;
@@ -36,19 +35,9 @@ public class RuleTests : IDisposable
 		}
 		SelectionItemMgr selection = new SelectionItemMgr();
 		selection.Append(file);
-		StringWriter error = new StringWriter();
-		TextWriter previous = Console.Error;
-		Console.SetError(error);
-		try
-		{
-			selection.BuildSelectionList(operation, "");
-		}
-		finally
-		{
-			Console.SetError(previous);
-		}
+		string error = Provider.StandardError(() => selection.BuildSelectionList(operation, ""));
 		Assert.True(selection.DoesProblemCauseCancel());
-		Assert.Equal(file + " " + reason, error.ToString().Trim());
+		Assert.Equal(file + " " + reason, error.Trim());
 	}
 
 	[Fact]
