@@ -10,8 +10,6 @@ using System.Windows.Forms;
 /// </summary>
 public unsafe class Provider : IDisposable
 {
-	public static readonly string Stubs;
-
 	static Provider()
 	{
 		DirectoryInfo folder = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
@@ -19,8 +17,8 @@ public unsafe class Provider : IDisposable
 		{
 			folder = folder.Parent;
 		}
-		Stubs = Path.Combine(folder.FullName, "stubs");
-		Environment.SetEnvironmentVariable("PATH", Stubs + Path.PathSeparator + Environment.GetEnvironmentVariable("PATH"));
+		string stubs = Path.Combine(folder.FullName, "stubs");
+		Environment.SetEnvironmentVariable("PATH", stubs + Path.PathSeparator + Environment.GetEnvironmentVariable("PATH"));
 	}
 
 	public readonly CSccClearCase* Self = (CSccClearCase*) Module.CreateNewInstance();

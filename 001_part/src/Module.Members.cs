@@ -120,8 +120,7 @@ internal partial class Module {
 		while (node != head)
 		{
 			int next = *((int*) node);
-			DestructNode((std.af._Node*) node);
-			delete((void*) node);
+			DeleteNode((std.af._Node*) node, 1u);
 			node = next;
 		}
 		*((int*) head) = head;
@@ -176,25 +175,25 @@ internal partial class Module {
 		if (count < 16u)
 		{
 			buffer = (sbyte*) ((byte*) target + 4);
-			memmove(buffer, source, count);
+			MoveChars(buffer, source, count);
 			if (heap != null)
 			{
-				delete(heap);
+				DeallocateChars((std.en*) target, heap, capacity + 1);
 				*((int*) ((byte*) target + 24)) = 15;
 			}
 		}
 		else if (heap != null && count <= capacity)
 		{
 			buffer = heap;
-			memmove(buffer, source, count);
+			MoveChars(buffer, source, count);
 		}
 		else
 		{
-			buffer = (sbyte*) @new(count + 1);
-			memmove(buffer, source, count);
+			buffer = AllocateChars((std.en*) target, count + 1);
+			MoveChars(buffer, source, count);
 			if (heap != null)
 			{
-				delete(heap);
+				DeallocateChars((std.en*) target, heap, capacity + 1);
 			}
 			*((int*) ((byte*) target + 4)) = (int) buffer;
 			*((int*) ((byte*) target + 24)) = (int) count;
