@@ -11,14 +11,17 @@ internal partial class Module {
 	private const CMOperation CheckoutReservedOperation = (CMOperation)3;
 	private const CMOperation RemoveOperation = (CMOperation)6;
 
+	[DllImport("msvcrt.dll")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe byte* _mbsnbcpy(byte* p0, byte* p1, uint p2);
 	
+	[DllImport("advapi32.dll")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe int RegCloseKey(HKEY__* p0);
 	
+	[DllImport("advapi32.dll")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe int RegOpenKeyExA(HKEY__* p0, sbyte* p1, uint p2, uint p3, HKEY__** p4);
@@ -37,6 +40,7 @@ internal partial class Module {
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe int RegQueryValueExA(HKEY__* p0, sbyte* p1, uint* p2, uint* p3, byte* p4, uint* p5);
 	
+	[DllImport("advapi32.dll")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe int RegCreateKeyExA(HKEY__* p0, sbyte* p1, uint p2, sbyte* p3, uint p4, uint p5, _SECURITY_ATTRIBUTES* p6, HKEY__** p7, uint* p8);
@@ -45,10 +49,12 @@ internal partial class Module {
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe int RegDeleteValueA(HKEY__* p0, sbyte* p1);
 	
+	[DllImport("advapi32.dll")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe int RegSetValueExA(HKEY__* p0, sbyte* p1, uint p2, uint p3, byte* p4, uint p5);
 	
+	[DllImport("advapi32.dll")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe int RegDeleteKeyA(HKEY__* p0, sbyte* p1);
@@ -65,18 +71,22 @@ internal partial class Module {
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe int RegEnumValueA(HKEY__* p0, uint p1, sbyte* p2, uint* p3, uint* p4, uint* p5, byte* p6, uint* p7);
 	
+	[DllImport("msvcrt.dll")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe uint strlen(sbyte* p0);
 	
+	[DllImport("msvcrt.dll")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe void DeleteArray(void* p0);
 	
+	[DllImport("oleaut32.dll")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe void SysFreeString(ushort* p0);
 	
+	[DllImport("kernel32.dll")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe int InterlockedDecrement(int* p0);
@@ -101,18 +111,22 @@ internal partial class Module {
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe sbyte* GetCommandLineA();
 	
+	[DllImport("comsupp.dll")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe ushort* ConvertStringToBSTR(sbyte* p0);
 	
+	[DllImport("kernel32.dll")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe int InterlockedIncrement(int* p0);
 	
+	[DllImport("comsupp.dll")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe sbyte* ConvertBSTRToString(ushort* p0);
 	
+	[DllImport("comsupp.dll")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void _com_issue_error(int p0);
@@ -154,14 +168,17 @@ internal partial class Module {
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void Sleep(uint p0);
 	
+	[DllImport("oleaut32.dll")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe ushort* SysAllocString(ushort* p0);
 	
+	[DllImport("oleaut32.dll")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe uint SysStringByteLen(ushort* p0);
 	
+	[DllImport("oleaut32.dll")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe ushort* SysAllocStringByteLen(sbyte* p0, uint p1);
@@ -178,18 +195,22 @@ internal partial class Module {
 	[SuppressUnmanagedCodeSecurity]
 	public static extern uint GetUserDefaultLCID();
 	
+	[DllImport("user32.dll")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe HWND__* GetDesktopWindow();
 	
+	[DllImport("user32.dll")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe int SendMessageA(HWND__* p0, uint p1, uint p2, int p3);
 	
+	[DllImport("user32.dll")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe uint MsgWaitForMultipleObjects(uint p0, void** p1, int p2, uint p3, uint p4);
 	
+	[DllImport("oleaut32.dll")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe uint SysStringLen(ushort* p0);
@@ -202,10 +223,12 @@ internal partial class Module {
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe int LoadStringW(HINSTANCE__* p0, uint p1, ushort* p2, int p3);
 	
+	[DllImport("msvcrt.dll")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe byte* _mbsstr(byte* p0, byte* p1);
 	
+	[DllImport("msvcrt.dll")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe int _mbscmp(byte* p0, byte* p1);
@@ -218,6 +241,7 @@ internal partial class Module {
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe int MessageBoxA(HWND__* p0, sbyte* p1, sbyte* p2, uint p3);
 	
+	[DllImport("kernel32.dll")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe int InterlockedExchange(int* p0, int p1);
@@ -238,30 +262,37 @@ internal partial class Module {
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe int GetVersionExA(_OSVERSIONINFOA* p0);
 	
+	[DllImport("kernel32.dll")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe void RaiseException(uint p0, uint p1, uint p2, uint* p3);
 	
+	[DllImport("kernel32.dll")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe void InitializeCriticalSection(_RTL_CRITICAL_SECTION* p0);
 	
+	[DllImport("kernel32.dll")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe void DeleteCriticalSection(_RTL_CRITICAL_SECTION* p0);
 	
+	[DllImport("oleaut32.dll")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe int VariantCopy(tagVARIANT* p0, tagVARIANT* p1);
 	
+	[DllImport("oleaut32.dll")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe void VariantInit(tagVARIANT* p0);
 	
+	[DllImport("msvcrt.dll")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe void* memmove(void* p0, void* p1, uint p2);
 	
+	[DllImport("msvcrt.dll")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe void free(void* p0);
@@ -286,22 +317,27 @@ internal partial class Module {
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void NativeRoutine2();
 	
+	[DllImport("kernel32.dll")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe void* CreateEventA(_SECURITY_ATTRIBUTES* p0, int p1, int p2, sbyte* p3);
 	
+	[DllImport("kernel32.dll")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe int CloseHandle(void* p0);
 	
+	[DllImport("kernel32.dll")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe int ResetEvent(void* p0);
 	
+	[DllImport("kernel32.dll")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern uint GetTickCount();
 	
+	[DllImport("kernel32.dll")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe int QueryPerformanceCounter(_LARGE_INTEGER* p0);
