@@ -105,34 +105,17 @@ void *crt_memmove(void *target, const void *source, uint32_t count)
 
 unsigned char *_mbsnbcpy(unsigned char *target, const unsigned char *source, uint32_t count)
 {
-	uint32_t index = 0;
-	for (; index < count && source[index] != 0; index++)
-		target[index] = source[index];
-	for (; index < count; index++)
-		target[index] = 0;
-	return target;
+	return (unsigned char *) strncpy((char *) target, (const char *) source, count);
 }
 
 unsigned char *_mbsstr(const unsigned char *text, const unsigned char *part)
 {
-	for (;; text++) {
-		uint32_t index = 0;
-		while (part[index] != 0 && text[index] == part[index])
-			index++;
-		if (part[index] == 0)
-			return (unsigned char *) text;
-		if (*text == 0)
-			return NULL;
-	}
+	return (unsigned char *) strstr((const char *) text, (const char *) part);
 }
 
 int32_t _mbscmp(const unsigned char *left, const unsigned char *right)
 {
-	while (*left != 0 && *left == *right) {
-		left++;
-		right++;
-	}
-	return (*left > *right) - (*left < *right);
+	return strcmp((const char *) left, (const char *) right);
 }
 
 int32_t InterlockedIncrement(int32_t *value)
@@ -150,13 +133,6 @@ int32_t InterlockedExchange(int32_t *target, int32_t value)
 	return __atomic_exchange_n(target, value, __ATOMIC_SEQ_CST);
 }
 
-uint32_t GetTickCount(void)
-{
-	struct timespec now;
-	clock_gettime(CLOCK_MONOTONIC, &now);
-	return (uint32_t) ((uint64_t) now.tv_sec * 1000u + (uint64_t) now.tv_nsec / 1000000u);
-}
-
 /* The counter runs in nanoseconds. */
 int32_t QueryPerformanceCounter(int64_t *count)
 {
@@ -164,6 +140,13 @@ int32_t QueryPerformanceCounter(int64_t *count)
 	clock_gettime(CLOCK_MONOTONIC, &now);
 	*count = (int64_t) now.tv_sec * 1000000000 + now.tv_nsec;
 	return 1;
+}
+
+uint32_t GetTickCount(void)
+{
+	int64_t now;
+	QueryPerformanceCounter(&now);
+	return (uint32_t) (now / 1000000);
 }
 
 /* BSTRs as Windows lays them out: the byte length in the 4 bytes before the UTF-16 units, then a
@@ -302,6 +285,11 @@ void DeleteCriticalSection(int32_t *section)
 static pthread_mutex_t event_lock = PTHREAD_MUTEX_INITIALIZER;
 static pthread_cond_t event_changed = PTHREAD_COND_INITIALIZER;
 
+static int32_t *event_at(const int32_t *handles, uint32_t index)
+{
+	return (int32_t *) (uintptr_t) (uint32_t) handles[index];
+}
+
 void *CreateEventA(void *attributes, int32_t manualReset, int32_t initialState, const char *name)
 {
 	int32_t *event = new(8);
@@ -347,7 +335,7 @@ uint32_t MsgWaitForMultipleObjects(uint32_t count, const int32_t *handles, int32
 	for (;;) {
 		uint32_t index, ready = 0, first = count;
 		for (index = 0; index < count; index++) {
-			if (((int32_t *) (uintptr_t) (uint32_t) handles[index])[0] != 0) {
+			if (event_at(handles, index)[0] != 0) {
 				ready++;
 				if (first == count)
 					first = index;
@@ -356,9 +344,8 @@ uint32_t MsgWaitForMultipleObjects(uint32_t count, const int32_t *handles, int32
 		if (waitAll ? ready == count : ready > 0) {
 			result = waitAll ? 0 : first;
 			for (index = 0; index < count; index++) {
-				int32_t *event = (int32_t *) (uintptr_t) (uint32_t) handles[index];
-				if (event[1] == 0 && (waitAll || index == first))
-					event[0] = 0;
+				if (event_at(handles, index)[1] == 0 && (waitAll || index == first))
+					event_at(handles, index)[0] = 0;
 			}
 			break;
 		}
@@ -499,6 +486,11 @@ int32_t RegCloseKey(void *key)
 	return 0;
 }
 
+static int is_entry(const struct dirent *entry)
+{
+	return strcmp(entry->d_name, ".") != 0 && strcmp(entry->d_name, "..") != 0;
+}
+
 /* Deletes the key with its values; a key that still has subkeys stays, as on Windows. */
 int32_t RegDeleteKeyA(void *key, const char *subkey)
 {
@@ -513,14 +505,14 @@ int32_t RegDeleteKeyA(void *key, const char *subkey)
 	if (listing == NULL)
 		return ERROR_FILE_NOT_FOUND;
 	while ((entry = readdir(listing)) != NULL) {
-		if (strcmp(entry->d_name, ".") != 0 && strcmp(entry->d_name, "..") != 0 && fstatat(dirfd(listing), entry->d_name, &status, 0) == 0 && S_ISDIR(status.st_mode)) {
+		if (is_entry(entry) && fstatat(dirfd(listing), entry->d_name, &status, 0) == 0 && S_ISDIR(status.st_mode)) {
 			closedir(listing);
 			return ERROR_ACCESS_DENIED;
 		}
 	}
 	rewinddir(listing);
 	while ((entry = readdir(listing)) != NULL)
-		if (strcmp(entry->d_name, ".") != 0 && strcmp(entry->d_name, "..") != 0)
+		if (is_entry(entry))
 			unlinkat(dirfd(listing), entry->d_name, 0);
 	closedir(listing);
 	return rmdir(folder) == 0 ? 0 : ERROR_ACCESS_DENIED;
