@@ -68,6 +68,10 @@ public unsafe class HelperTests
 		Module.AssignBstr(&text, &text);
 		Assert.Equal("ab", Text(&text));
 		Assert.Equal(1, References(&text));
+		_bstr_t.Data_t* payload = Data(&text);
+		Module.AssignBstr(&text, *Module.GetWideString(payload));
+		Assert.True(payload == Data(&text));
+		Assert.Equal("ab", Text(&text));
 		Module.AppendBstr(&none, &text);
 		Assert.Equal("ab", Text(&none));
 		ushort* owned = Module.SysAllocString((ushort*) *Module.GetWideString(Data(&longer)));

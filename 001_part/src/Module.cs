@@ -1135,9 +1135,14 @@ internal partial class Module {
 		_bstr_t.Data_t* previous;
 		ushort* wideString;
 		bool constructed;
-		// The old payload is released before the new one is allocated. If the allocation fails, b
-		// is left empty rather than holding its former value.
+		// A string assigned its own text keeps it. Otherwise the old payload is released before the
+		// new one is allocated. If the allocation fails, b is left empty rather than holding its
+		// former value.
 		previous = (_bstr_t.Data_t*) *((int*) b);
+		if ((s != null) && (previous != null) && (*((int*) previous) == (int) s))
+		{
+			return (b);
+		}
 		if (previous != null)
 		{
 			ReleaseData(previous);
