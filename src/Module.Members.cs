@@ -6,18 +6,18 @@ internal partial class Module {
 	/// <summary>
 	/// Set when the timer reads the performance counter instead of the tick count.
 	/// </summary>
-	public static bool oj;
+	public static bool UsePerformanceCounter;
 	
 	/// <summary>
 	/// Set by IgnoreSCCCalls.
 	/// </summary>
-	public static bool fi;
+	public static bool SccCallsIgnored;
 	
 	/// <summary>
 	/// Constructs the aggregate. Its CSccClearCase part sits at offset 0, and offset 4 holds the
 	/// handle of the preferences manager.
 	/// </summary>
-	public static unsafe CSccAggregate* qa(CSccAggregate* aggregate)
+	public static unsafe CSccAggregate* ConstructAggregate(CSccAggregate* aggregate)
 	{
 		o* preferences = (o*) ((byte*) aggregate + 4);
 		ConstructPreferencesHandle(preferences);
@@ -29,7 +29,7 @@ internal partial class Module {
 	/// The check-in run behind both add and check-in: a file that is not yet an element is added
 	/// and checked in, a checked-out one is checked in.
 	/// </summary>
-	public static unsafe int si(CSccClearCase* self, HWND__* hWnd, int nFiles, sbyte** lpFileNames, sbyte* lpComment, int dwFlags, void* pvOptions)
+	public static unsafe int RunCheckin(CSccClearCase* self, HWND__* hWnd, int nFiles, sbyte** lpFileNames, sbyte* lpComment, int dwFlags, void* pvOptions)
 	{
 		return (RunOperation(self, hWnd, nFiles, lpFileNames, lpComment, dwFlags, pvOptions, CMOperation.Checkin));
 	}
@@ -39,7 +39,7 @@ internal partial class Module {
 	/// all of that succeeded. 131078 is KEY_WRITE.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	public static unsafe bool ox(HKEY__* parentKey, sbyte* keyName, sbyte* valueName, uint type, byte* data, uint size, [MarshalAs(UnmanagedType.U1)] bool createIfNotThere)
+	public static unsafe bool SetRegistryValue(HKEY__* parentKey, sbyte* keyName, sbyte* valueName, uint type, byte* data, uint size, [MarshalAs(UnmanagedType.U1)] bool createIfNotThere)
 	{
 		HKEY__* key;
 		uint disposition;
@@ -63,19 +63,19 @@ internal partial class Module {
 	/// <summary>
 	/// CSccOriginal's destructor: the object owns nothing that needs releasing.
 	/// </summary>
-	public static unsafe void th(CSccOriginal* b)
+	public static unsafe void DestroySccOriginal(CSccOriginal* b)
 	{
 	}
 	
 	/// <summary>
 	/// Message's destructor releases the text at offset 4.
 	/// </summary>
-	public static unsafe void wl(Message* message)
+	public static unsafe void DestroyMessage(Message* message)
 	{
 		DestroyBstr((_bstr_t*) ((byte*) message + 4));
 	}
 	
-	public static void yp(int hr)
+	public static void AtlThrow(int hr)
 	{
 		Marshal.ThrowExceptionForHR(hr);
 	}
@@ -84,7 +84,7 @@ internal partial class Module {
 	/// Builds in data the payload of b's text followed by s's, with one reference and no narrow
 	/// copy yet. A null side counts as empty.
 	/// </summary>
-	public static unsafe _bstr_t.Data_t* rt(_bstr_t.Data_t* data, _bstr_t* b, _bstr_t* s)
+	public static unsafe _bstr_t.Data_t* ConstructData(_bstr_t.Data_t* data, _bstr_t* b, _bstr_t* s)
 	{
 		_bstr_t.Data_t* left = (_bstr_t.Data_t*) *((int*) b);
 		_bstr_t.Data_t* right = (_bstr_t.Data_t*) *((int*) s);
@@ -113,7 +113,7 @@ internal partial class Module {
 	/// Erases every node after the head (next at 0, prev at 4, the string at 8), leaving the head
 	/// pointing at itself and the size at offset 8 zero.
 	/// </summary>
-	public static unsafe void vg(std.ac* list)
+	public static unsafe void ClearList(std.ac* list)
 	{
 		int head = *((int*) ((byte*) list + 4));
 		int node = *((int*) head);
@@ -132,13 +132,13 @@ internal partial class Module {
 	/// Records the time elapsed since start, in the timer's unit, as the next of the 5000 samples
 	/// from offset 4; the count is at offset 0.
 	/// </summary>
-	public static unsafe void wv(CTimedObj* obj, Timer start)
+	public static unsafe void RecordElapsedTime(CTimedObj* obj, Timer start)
 	{
 		Timer now;
 		uint elapsed;
 		int* count = (int*) obj;
 		ConstructTimer(&now);
-		if (oj)
+		if (UsePerformanceCounter)
 		{
 			elapsed = (uint) (*((long*) &now) - *((long*) &start));
 		}
@@ -157,7 +157,7 @@ internal partial class Module {
 	/// Assigns up to count characters of right from pos: inline below 16 characters, otherwise on
 	/// the heap, with the size at offset 20 and the capacity at 24.
 	/// </summary>
-	public static unsafe std.cb* aal(std.cb* target, std.cb* right, uint pos, uint count)
+	public static unsafe std.cb* AssignString(std.cb* target, std.cb* right, uint pos, uint count)
 	{
 		uint size = StringSize(right);
 		if (pos > size)

@@ -376,7 +376,7 @@ internal partial class Module {
 	{
 		uint length;
 		length = strlen(val);
-		return (ox(parentKey, keyName, valueName, 1u, ((byte*)val), (length + 1), createIfNotThere));
+		return (SetRegistryValue(parentKey, keyName, valueName, 1u, ((byte*)val), (length + 1), createIfNotThere));
 	}
 	
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -534,7 +534,7 @@ internal partial class Module {
 	
 	public static unsafe void* DeleteSccOriginal(CSccOriginal* b, uint flags)
 	{
-		th(b);
+		DestroySccOriginal(b);
 		if ((flags & 1) != 0)
 		{
 			delete((void*) b);
@@ -548,8 +548,9 @@ internal partial class Module {
 	}
 	
 	/// <summary>
-	/// Allocates a 120028-byte aggregate and converts it through qa. If qa throws, the finally
-	/// block deletes the raw block; a failed allocation returns null.
+	/// Allocates a 120028-byte aggregate and converts it through ConstructAggregate. If
+	/// ConstructAggregate throws, the finally block deletes the raw block; a failed allocation
+	/// returns null.
 	/// </summary>
 	public static unsafe CSccSrvr* CreateNewInstance()
 	{
@@ -562,7 +563,7 @@ internal partial class Module {
 		{
 			if (aggregate != null)
 			{
-				result = ((CSccSrvr*) qa(aggregate));
+				result = ((CSccSrvr*) ConstructAggregate(aggregate));
 			}
 			else
 			{
@@ -582,17 +583,17 @@ internal partial class Module {
 	
 	public static void IgnoreSCCCalls([MarshalAs(UnmanagedType.U1)] bool bIgnore)
 	{
-		fi = bIgnore;
+		SccCallsIgnored = bIgnore;
 	}
 	
 	public static unsafe void DestroyMessageEx(MessageEx* pCMessageEx)
 	{
-		wl(((Message*) pCMessageEx));
+		DestroyMessage(((Message*) pCMessageEx));
 	}
 	
 	public static unsafe void DestroyErrorDialog(CErrorDialog* pCErrorDialog)
 	{
-		wl(((Message*) pCErrorDialog));
+		DestroyMessage(((Message*) pCErrorDialog));
 	}
 	
 	public static unsafe int AggregateGetProjPath(CSccAggregate* self, HWND__* hWnd, sbyte* lpUser, sbyte* lpProjName, sbyte* lpLocalProjPath, sbyte* lpAuxProjPath, int bAllowChangePath, int* pbNew)
@@ -750,7 +751,7 @@ internal partial class Module {
 	public static unsafe int ClearCaseAdd(CSccClearCase* self, HWND__* hWnd, int nFiles, sbyte** lpFileNames, sbyte* lpComment, int* pdwFlags, void* pvOptions)
 	{
 		StateCache.GetInstance().Enable();
-		int result = si(self, hWnd, nFiles, lpFileNames, lpComment, *pdwFlags, pvOptions);
+		int result = RunCheckin(self, hWnd, nFiles, lpFileNames, lpComment, *pdwFlags, pvOptions);
 		StateCache.GetInstance().Disable();
 		GCHandle handle = ((GCHandle) new IntPtr(*((int*) ((byte*) self + 4))));
 		((ClearCasePreferencesMgr) handle.Target).Reset();
@@ -795,7 +796,7 @@ internal partial class Module {
 	public static unsafe int ClearCaseCheckin(CSccClearCase* self, HWND__* hWnd, int nFiles, sbyte** lpFileNames, sbyte* lpComment, int dwFlags, void* pvOptions)
 	{
 		StateCache.GetInstance().Enable();
-		int result = si(self, hWnd, nFiles, lpFileNames, lpComment, dwFlags, pvOptions);
+		int result = RunCheckin(self, hWnd, nFiles, lpFileNames, lpComment, dwFlags, pvOptions);
 		StateCache.GetInstance().Disable();
 		GCHandle handle = ((GCHandle) new IntPtr(*((int*) ((byte*) self + 4))));
 		((ClearCasePreferencesMgr) handle.Target).Reset();
@@ -987,20 +988,20 @@ internal partial class Module {
 	}
 	
 	/// <summary>
-	/// vg runs first, while the head node at offset 4 is still valid. Only after that is the head
-	/// deleted and cleared.
+	/// ClearList runs first, while the head node at offset 4 is still valid. Only after that is the
+	/// head deleted and cleared.
 	/// </summary>
 	public static unsafe void DestroyList(std.ac* list)
 	{
-		vg(list);
+		ClearList(list);
 		delete((void*) *((int*) ((byte*) list + 4)));
 		*((int*) ((byte*) list + 4)) = 0;
 	}
 	
-	public static unsafe std.ac.iterator* ListEnd(std.ac* b, std.ac.iterator* h)
+	public static unsafe std.ac.iterator* ListEnd(std.ac* b, std.ac.iterator* result)
 	{
-		*((int*) h) = *((int*) ((byte*) b + 4));
-		return (h);
+		*((int*) result) = *((int*) ((byte*) b + 4));
+		return (result);
 	}
 	
 	[System.Runtime.CompilerServices.SpecialName]
@@ -1029,7 +1030,7 @@ internal partial class Module {
 	
 	public static unsafe void TidyList(std.ac* list)
 	{
-		vg(list);
+		ClearList(list);
 		delete((void*) *((int*) ((byte*) list + 4)));
 		*((int*) ((byte*) list + 4)) = 0;
 	}
@@ -1400,7 +1401,7 @@ internal partial class Module {
 		{
 			if (data != null)
 			{
-				result = rt(data, b, s);
+				result = ConstructData(data, b, s);
 			}
 			else
 			{
@@ -1415,8 +1416,9 @@ internal partial class Module {
 				delete((void*) data);
 			}
 		}
-		// The payload produced by rt takes the place of b's old payload only after rt has
-		// succeeded. A failed allocation therefore leaves b unchanged before the error is raised.
+		// The payload produced by ConstructData takes the place of b's old payload only after
+		// ConstructData has succeeded. A failed allocation therefore leaves b unchanged before the
+		// error is raised.
 		if (result == null)
 		{
 			_com_issue_error(-2147024882);
@@ -1467,16 +1469,16 @@ internal partial class Module {
 	/// Shares the name payload and raises its reference count, so the caller must release the
 	/// result.
 	/// </summary>
-	public static unsafe _bstr_t* GetTimedObjName(CTimedObj* b, _bstr_t* h)
+	public static unsafe _bstr_t* GetTimedObjName(CTimedObj* b, _bstr_t* result)
 	{
 		int data;
 		data = *((int*) ((byte*) b + 20004));
-		*((int*) h) = data;
+		*((int*) result) = data;
 		if (data != 0)
 		{
 			InterlockedIncrement((int*) (data + 8));
 		}
-		return h;
+		return result;
 	}
 	
 	public static unsafe void DestroyTimedObj(CTimedObj* b)
@@ -1494,7 +1496,7 @@ internal partial class Module {
 	
 	public static unsafe void ProfileTimedObj(CProfile* b, CTimedObj* pObj)
 	{
-		wv(pObj, *((Timer*) ((byte*) b + 8)));
+		RecordElapsedTime(pObj, *((Timer*) ((byte*) b + 8)));
 	}
 	
 	/// <summary>
@@ -1705,7 +1707,7 @@ internal partial class Module {
 		*((int*) target) = (int) copy;
 		if ((*((int*) source) != 0) && (copy == null))
 		{
-			yp(-2147024882);
+			AtlThrow(-2147024882);
 		}
 		return (target);
 	}
@@ -1951,8 +1953,8 @@ internal partial class Module {
 	}
 	
 	/// <summary>
-	/// The target is first set up as an empty inline string with capacity 15, so aal then copies
-	/// the whole of _Right (position 0, count npos).
+	/// The target is first set up as an empty inline string with capacity 15, so AssignString then
+	/// copies the whole of _Right (position 0, count npos).
 	/// </summary>
 	[System.Runtime.CompilerServices.SpecialName]
 	public static unsafe std.cb* CopyString(std.cb* target, std.cb* _Right)
@@ -1960,7 +1962,7 @@ internal partial class Module {
 		*((int*) ((byte*) target + 24)) = 15;
 		*((int*) ((byte*) target + 20)) = 0;
 		*((sbyte*) ((byte*) target + 4)) = 0;
-		aal(target, _Right, 0u, 4294967295u);
+		AssignString(target, _Right, 0u, 4294967295u);
 		return (target);
 	}
 	
@@ -2077,14 +2079,14 @@ internal partial class Module {
 	}
 	
 	/// <summary>
-	/// The timer uses the performance counter when oj is set and falls back to GetTickCount
-	/// otherwise. Readings taken under different settings use different units, so they should not
-	/// be compared.
+	/// The timer uses the performance counter when UsePerformanceCounter is set and falls back to
+	/// GetTickCount otherwise. Readings taken under different settings use different units, so they
+	/// should not be compared.
 	/// </summary>
 	[System.Runtime.CompilerServices.SpecialName]
 	public static unsafe Timer* ConstructTimer(Timer* b)
 	{
-		if (oj)
+		if (UsePerformanceCounter)
 		{
 			QueryPerformanceCounter(((_LARGE_INTEGER*) b));
 		}

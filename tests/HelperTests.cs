@@ -292,7 +292,7 @@ public unsafe class HelperTests
 	[InlineData(true, 20000000)]
 	public void ProfilingRecordsTheTimeElapsedInTheTimersUnitAndTheNameIsShared(bool counter, long least)
 	{
-		Module.oj = counter;
+		Module.UsePerformanceCounter = counter;
 		try
 		{
 			CTimedObj* timed = (CTimedObj*) Module.@new(20008);
@@ -312,7 +312,7 @@ public unsafe class HelperTests
 		}
 		finally
 		{
-			Module.oj = false;
+			Module.UsePerformanceCounter = false;
 		}
 	}
 
