@@ -19,7 +19,7 @@ internal partial class Module {
 	/// </summary>
 	public static unsafe CSccAggregate* ConstructAggregate(CSccAggregate* aggregate)
 	{
-		o* preferences = (o*) ((byte*) aggregate + 4);
+		PreferencesHandle* preferences = (PreferencesHandle*) ((byte*) aggregate + 4);
 		ConstructPreferencesHandle(preferences);
 		AssignPreferencesHandle(preferences, ClearCasePreferencesMgr.GetInstance());
 		return (aggregate);
@@ -113,14 +113,14 @@ internal partial class Module {
 	/// Erases every node after the head (next at 0, prev at 4, the string at 8), leaving the head
 	/// pointing at itself and the size at offset 8 zero.
 	/// </summary>
-	public static unsafe void ClearList(std.ac* list)
+	public static unsafe void ClearList(std.list* list)
 	{
 		int head = *((int*) ((byte*) list + 4));
 		int node = *((int*) head);
 		while (node != head)
 		{
 			int next = *((int*) node);
-			DeleteNode((std.af._Node*) node, 1u);
+			DeleteNode((std._List_nod._Node*) node, 1u);
 			node = next;
 		}
 		*((int*) head) = head;
@@ -157,7 +157,7 @@ internal partial class Module {
 	/// Assigns up to count characters of right from pos: inline below 16 characters, otherwise on
 	/// the heap, with the size at offset 20 and the capacity at 24.
 	/// </summary>
-	public static unsafe std.cb* AssignString(std.cb* target, std.cb* right, uint pos, uint count)
+	public static unsafe std.basic_string* AssignString(std.basic_string* target, std.basic_string* right, uint pos, uint count)
 	{
 		uint size = StringSize(right);
 		if (pos > size)
@@ -178,7 +178,7 @@ internal partial class Module {
 			MoveChars(buffer, source, count);
 			if (heap != null)
 			{
-				DeallocateChars((std.en*) target, heap, capacity + 1);
+				DeallocateChars((std.char_allocator*) target, heap, capacity + 1);
 				*((int*) ((byte*) target + 24)) = 15;
 			}
 		}
@@ -189,11 +189,11 @@ internal partial class Module {
 		}
 		else
 		{
-			buffer = AllocateChars((std.en*) target, count + 1);
+			buffer = AllocateChars((std.char_allocator*) target, count + 1);
 			MoveChars(buffer, source, count);
 			if (heap != null)
 			{
-				DeallocateChars((std.en*) target, heap, capacity + 1);
+				DeallocateChars((std.char_allocator*) target, heap, capacity + 1);
 			}
 			*((int*) ((byte*) target + 4)) = (int) buffer;
 			*((int*) ((byte*) target + 24)) = (int) count;

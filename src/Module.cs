@@ -615,7 +615,7 @@ internal partial class Module {
 	/// exactly once, because Free on a stale handle throws.
 	/// </summary>
 	[System.Runtime.CompilerServices.SpecialName]
-	public static unsafe j* ConstructProjectMgrHandle(j* b)
+	public static unsafe ProjectMgrHandle* ConstructProjectMgrHandle(ProjectMgrHandle* b)
 	{
 		GCHandle handle = GCHandle.Alloc(null);
 		IntPtr pointer = ((IntPtr) handle);
@@ -623,7 +623,7 @@ internal partial class Module {
 		return (b);
 	}
 	
-	public static unsafe void DestroyProjectMgrHandle(j* b)
+	public static unsafe void DestroyProjectMgrHandle(ProjectMgrHandle* b)
 	{
 		GCHandle handle = ((GCHandle) new IntPtr(*((int*) b)));
 		handle.Free();
@@ -631,14 +631,14 @@ internal partial class Module {
 	}
 	
 	[System.Runtime.CompilerServices.SpecialName]
-	public static unsafe j* AssignProjectMgrHandle(j* b, ProjectMgr value)
+	public static unsafe ProjectMgrHandle* AssignProjectMgrHandle(ProjectMgrHandle* b, ProjectMgr value)
 	{
 		GCHandle handle = ((GCHandle) new IntPtr(*((int*) b)));
 		handle.Target = value;
 		return (b);
 	}
 	
-	public static unsafe ProjectMgr GetProjectMgr(j* b)
+	public static unsafe ProjectMgr GetProjectMgr(ProjectMgrHandle* b)
 	{
 		GCHandle handle = ((GCHandle) new IntPtr(*((int*) b)));
 		return ((ProjectMgr) handle.Target);
@@ -906,7 +906,7 @@ internal partial class Module {
 	/// manager.
 	/// </summary>
 	[System.Runtime.CompilerServices.SpecialName]
-	public static unsafe o* ConstructPreferencesHandle(o* b)
+	public static unsafe PreferencesHandle* ConstructPreferencesHandle(PreferencesHandle* b)
 	{
 		GCHandle handle = GCHandle.Alloc(null);
 		IntPtr pointer = ((IntPtr) handle);
@@ -914,7 +914,7 @@ internal partial class Module {
 		return (b);
 	}
 	
-	public static unsafe void DestroyPreferencesHandle(o* b)
+	public static unsafe void DestroyPreferencesHandle(PreferencesHandle* b)
 	{
 		GCHandle handle = ((GCHandle) new IntPtr(*((int*) b)));
 		handle.Free();
@@ -922,14 +922,14 @@ internal partial class Module {
 	}
 	
 	[System.Runtime.CompilerServices.SpecialName]
-	public static unsafe o* AssignPreferencesHandle(o* b, ClearCasePreferencesMgr value)
+	public static unsafe PreferencesHandle* AssignPreferencesHandle(PreferencesHandle* b, ClearCasePreferencesMgr value)
 	{
 		GCHandle handle = ((GCHandle) new IntPtr(*((int*) b)));
 		handle.Target = value;
 		return (b);
 	}
 	
-	public static unsafe ClearCasePreferencesMgr GetPreferencesMgr(o* b)
+	public static unsafe ClearCasePreferencesMgr GetPreferencesMgr(PreferencesHandle* b)
 	{
 		GCHandle handle = ((GCHandle) new IntPtr(*((int*) b)));
 		return ((ClearCasePreferencesMgr) handle.Target);
@@ -969,7 +969,7 @@ internal partial class Module {
 	/// A null interface pointer raises E_POINTER through _com_issue_error instead of being
 	/// returned.
 	/// </summary>
-	public static unsafe ClearCase.ICCHistoryRecords* GetHistoryRecords(ae* source)
+	public static unsafe ClearCase.ICCHistoryRecords* GetHistoryRecords(ClearCase.ICCHistoryRecordsPtr* source)
 	{
 		if (*((int*) source) == 0)
 		{
@@ -978,7 +978,7 @@ internal partial class Module {
 		return ((ClearCase.ICCHistoryRecords*) *((int*) source));
 	}
 	
-	public static unsafe ClearCase.ICCHistoryRecord* GetHistoryRecord(ad* source)
+	public static unsafe ClearCase.ICCHistoryRecord* GetHistoryRecord(ClearCase.ICCHistoryRecordPtr* source)
 	{
 		if (*((int*) source) == 0)
 		{
@@ -991,44 +991,44 @@ internal partial class Module {
 	/// ClearList runs first, while the head node at offset 4 is still valid. Only after that is the
 	/// head deleted and cleared.
 	/// </summary>
-	public static unsafe void DestroyList(std.ac* list)
+	public static unsafe void DestroyList(std.list* list)
 	{
 		ClearList(list);
 		delete((void*) *((int*) ((byte*) list + 4)));
 		*((int*) ((byte*) list + 4)) = 0;
 	}
 	
-	public static unsafe std.ac.iterator* ListEnd(std.ac* b, std.ac.iterator* result)
+	public static unsafe std.list.iterator* ListEnd(std.list* b, std.list.iterator* result)
 	{
 		*((int*) result) = *((int*) ((byte*) b + 4));
 		return (result);
 	}
 	
 	[System.Runtime.CompilerServices.SpecialName]
-	public static unsafe std.ac.iterator* ConstructIterator(std.ac.iterator* b)
+	public static unsafe std.list.iterator* ConstructIterator(std.list.iterator* b)
 	{
 		*((int*) b) = 0;
 		return (b);
 	}
 	
-	public static unsafe _bstr_t* IteratorValue(std.ac.iterator* b)
+	public static unsafe _bstr_t* IteratorValue(std.list.iterator* b)
 	{
 		return ((_bstr_t*) (*((int*) b) + 8));
 	}
 	
 	[System.Runtime.CompilerServices.SpecialName]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public static unsafe bool IteratorNotEqual(std.ac.const_iterator* b, std.ac.const_iterator* _Right)
+	public static unsafe bool IteratorNotEqual(std.list.const_iterator* b, std.list.const_iterator* _Right)
 	{
 		return (*((int*) b) != *((int*) _Right));
 	}
 	
-	public static unsafe std.af._Node** NextNode(std.af._Node* _Pnode)
+	public static unsafe std._List_nod._Node** NextNode(std._List_nod._Node* _Pnode)
 	{
-		return (((std.af._Node**) _Pnode));
+		return (((std._List_nod._Node**) _Pnode));
 	}
 	
-	public static unsafe void TidyList(std.ac* list)
+	public static unsafe void TidyList(std.list* list)
 	{
 		ClearList(list);
 		delete((void*) *((int*) ((byte*) list + 4)));
@@ -1036,72 +1036,72 @@ internal partial class Module {
 	}
 	
 	[System.Runtime.CompilerServices.SpecialName]
-	public static unsafe std.ac.iterator* ConstructIterator(std.ac.iterator* b, std.af._Node* _Pnode)
+	public static unsafe std.list.iterator* ConstructIterator(std.list.iterator* b, std._List_nod._Node* _Pnode)
 	{
 		*((int*) b) = (int) _Pnode;
 		return (b);
 	}
 	
 	[System.Runtime.CompilerServices.SpecialName]
-	public static unsafe std.ac.const_iterator* ConstructConstIterator(std.ac.const_iterator* b)
+	public static unsafe std.list.const_iterator* ConstructConstIterator(std.list.const_iterator* b)
 	{
 		*((int*) b) = 0;
 		return (b);
 	}
 	
-	public static unsafe _bstr_t* ConstIteratorValue(std.ac.const_iterator* b)
+	public static unsafe _bstr_t* ConstIteratorValue(std.list.const_iterator* b)
 	{
 		return ((_bstr_t*) (*((int*) b) + 8));
 	}
 	
 	[System.Runtime.CompilerServices.SpecialName]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public static unsafe bool ConstIteratorEqual(std.ac.const_iterator* b, std.ac.const_iterator* _Right)
+	public static unsafe bool ConstIteratorEqual(std.list.const_iterator* b, std.list.const_iterator* _Right)
 	{
 		return (*((int*) b) == *((int*) _Right));
 	}
 	
-	public static unsafe std.af._Node** PreviousNode(std.af._Node* _Pnode)
+	public static unsafe std._List_nod._Node** PreviousNode(std._List_nod._Node* _Pnode)
 	{
-		return ((std.af._Node**)(((byte*) _Pnode) + 4));
+		return ((std._List_nod._Node**)(((byte*) _Pnode) + 4));
 	}
 	
-	public static unsafe _bstr_t* NodeValue(std.af._Node* _Pnode)
+	public static unsafe _bstr_t* NodeValue(std._List_nod._Node* _Pnode)
 	{
 		return ((_bstr_t*)(((byte*) _Pnode) + 8));
 	}
 	
-	public static unsafe void DeallocateNode(std.ag* b, std.af._Node* _Ptr, uint count)
+	public static unsafe void DeallocateNode(std.node_allocator* b, std._List_nod._Node* _Ptr, uint count)
 	{
 		delete((void*) _Ptr);
 	}
 	
-	public static unsafe void DestroyNodePointer(std.ah* b, std.af._Node** _Ptr)
+	public static unsafe void DestroyNodePointer(std.node_pointer_allocator* b, std._List_nod._Node** _Ptr)
 	{
 	}
 	
 	[System.Runtime.CompilerServices.SpecialName]
-	public static unsafe std.ac.const_iterator* ConstructConstIterator(std.ac.const_iterator* b, std.af._Node* _Pnode)
+	public static unsafe std.list.const_iterator* ConstructConstIterator(std.list.const_iterator* b, std._List_nod._Node* _Pnode)
 	{
 		*((int*) b) = (int) _Pnode;
 		return (b);
 	}
 	
-	public static unsafe void DestroyNodeWithAllocator(std.ag* b, std.af._Node* _Ptr)
+	public static unsafe void DestroyNodeWithAllocator(std.node_allocator* b, std._List_nod._Node* _Ptr)
 	{
 		DestructNode(_Ptr);
 	}
 	
-	public static unsafe void DestroyNodeLink(std.af._Node** _Ptr)
+	public static unsafe void DestroyNodeLink(std._List_nod._Node** _Ptr)
 	{
 	}
 	
-	public static unsafe void DestroyNode(std.af._Node* _Ptr)
+	public static unsafe void DestroyNode(std._List_nod._Node* _Ptr)
 	{
 		DestructNode(_Ptr);
 	}
 	
-	public static unsafe void* DeleteNode(std.af._Node* b, uint flags)
+	public static unsafe void* DeleteNode(std._List_nod._Node* b, uint flags)
 	{
 		DestructNode(b);
 		if ((flags & 1) != 0)
@@ -1115,7 +1115,7 @@ internal partial class Module {
 	/// Releases the _bstr_t stored at offset 8 of the node. The node's own memory is not freed
 	/// here.
 	/// </summary>
-	public static unsafe void DestructNode(std.af._Node* b)
+	public static unsafe void DestructNode(std._List_nod._Node* b)
 	{
 		int* value;
 		_bstr_t.Data_t* data;
@@ -1893,13 +1893,13 @@ internal partial class Module {
 	}
 	
 	[System.Runtime.CompilerServices.SpecialName]
-	public static unsafe std.ca* CopyAllocator(std.ca* target, std.ca* source)
+	public static unsafe std.allocator* CopyAllocator(std.allocator* target, std.allocator* source)
 	{
 		return target;
 	}
 	
 	[System.Runtime.CompilerServices.SpecialName]
-	public static unsafe eg* ConstructSimpleArray(eg* b)
+	public static unsafe CSimpleArray* ConstructSimpleArray(CSimpleArray* b)
 	{
 		*((int*) b) = 0;
 		*((int*) ((byte*) b + 4)) = 0;
@@ -1907,7 +1907,7 @@ internal partial class Module {
 		return b;
 	}
 	
-	public static unsafe void DestroySimpleArray(eg* b)
+	public static unsafe void DestroySimpleArray(CSimpleArray* b)
 	{
 		void* data;
 		data = (void*) *((int*) b);
@@ -1920,12 +1920,12 @@ internal partial class Module {
 		*((int*) ((byte*) b + 8)) = 0;
 	}
 	
-	public static unsafe int SimpleArrayCount(eg* b)
+	public static unsafe int SimpleArrayCount(CSimpleArray* b)
 	{
 		return (*((int*) ((byte*) b + 4)));
 	}
 	
-	public static unsafe void RemoveAllSimpleArray(eg* b)
+	public static unsafe void RemoveAllSimpleArray(CSimpleArray* b)
 	{
 		void* data;
 		data = (void*) *((int*) b);
@@ -1942,7 +1942,7 @@ internal partial class Module {
 	/// An index outside 0 to count-1 raises 0xC000008C, the array-bounds-exceeded exception,
 	/// instead of reading memory. The element stride is 2 bytes.
 	/// </summary>
-	public static unsafe ushort* SimpleArrayElement(eg* b, int nIndex)
+	public static unsafe ushort* SimpleArrayElement(CSimpleArray* b, int nIndex)
 	{
 		if (nIndex >= 0 && nIndex < *((int*) ((byte*) b + 4)))
 		{
@@ -1957,7 +1957,7 @@ internal partial class Module {
 	/// copies the whole of _Right (position 0, count npos).
 	/// </summary>
 	[System.Runtime.CompilerServices.SpecialName]
-	public static unsafe std.cb* CopyString(std.cb* target, std.cb* _Right)
+	public static unsafe std.basic_string* CopyString(std.basic_string* target, std.basic_string* _Right)
 	{
 		*((int*) ((byte*) target + 24)) = 15;
 		*((int*) ((byte*) target + 20)) = 0;
@@ -1971,7 +1971,7 @@ internal partial class Module {
 	/// the pointer at offset 4. A smaller capacity means they sit in the inline 16-byte buffer at
 	/// that same offset.
 	/// </summary>
-	public static unsafe sbyte* StringPointer(std.cb* b)
+	public static unsafe sbyte* StringPointer(std.basic_string* b)
 	{
 		sbyte* pointer;
 		if ((16u) <= (uint) *((int*) ((byte*) b + 24)))
@@ -1986,23 +1986,23 @@ internal partial class Module {
 	}
 	
 	[System.Runtime.CompilerServices.SpecialName]
-	public static unsafe std.eq* ConstructStringValue(std.eq* b, std.en* _Al)
+	public static unsafe std._String_val* ConstructStringValue(std._String_val* b, std.char_allocator* _Al)
 	{
 		return b;
 	}
 	
 	[System.Runtime.CompilerServices.SpecialName]
-	public static unsafe std.en* CopyCharAllocator(std.en* target, std.en* source)
+	public static unsafe std.char_allocator* CopyCharAllocator(std.char_allocator* target, std.char_allocator* source)
 	{
 		return target;
 	}
 	
-	public static unsafe uint StringSize(std.cb* b)
+	public static unsafe uint StringSize(std.basic_string* b)
 	{
 		return ((uint) *((int*) ((byte*) b + 20)));
 	}
 	
-	public static unsafe sbyte* StringData(std.cb* b)
+	public static unsafe sbyte* StringData(std.basic_string* b)
 	{
 		sbyte* pointer;
 		if ((16u) <= (uint) *((int*) ((byte*) b + 24)))
@@ -2016,22 +2016,22 @@ internal partial class Module {
 		return pointer;
 	}
 	
-	public static unsafe void DeallocateChars(std.en* b, sbyte* _Ptr, uint count)
+	public static unsafe void DeallocateChars(std.char_allocator* b, sbyte* _Ptr, uint count)
 	{
 		delete((void*) _Ptr);
 	}
 	
-	public static unsafe uint StringMaxSize(std.cb* b)
+	public static unsafe uint StringMaxSize(std.basic_string* b)
 	{
 		return (4294967294u);
 	}
 	
-	public static unsafe sbyte* AllocateChars(std.en* b, uint _Count)
+	public static unsafe sbyte* AllocateChars(std.char_allocator* b, uint _Count)
 	{
 		return (((sbyte*) @new(_Count)));
 	}
 	
-	public static unsafe uint AllocatorMaxSize(std.en* b)
+	public static unsafe uint AllocatorMaxSize(std.char_allocator* b)
 	{
 		return (4294967295u);
 	}

@@ -43,19 +43,10 @@ public struct Log { }
 public struct CManualResetEvent { }
 
 [StructLayout(LayoutKind.Sequential, Size = 4)]
-public struct j { }
+public struct ProjectMgrHandle { }
 
 [StructLayout(LayoutKind.Sequential, Size = 4)]
-public struct o { }
-
-[StructLayout(LayoutKind.Sequential, Size = 12)]
-public struct eg { }
-
-[StructLayout(LayoutKind.Sequential, Size = 4)]
-public struct ae { }
-
-[StructLayout(LayoutKind.Sequential, Size = 4)]
-public struct ad { }
+public struct PreferencesHandle { }
 
 public struct HWND__ { }
 public struct HKEY__ { }
@@ -83,17 +74,17 @@ public struct _variant_t { }
 namespace std
 {
 	public struct _String_base { }
-	public struct ca { }
-	public struct en { }
-	public struct eq { }
-	public struct ag { }
-	public struct ah { }
+	public struct allocator { }
+	public struct char_allocator { }
+	public struct _String_val { }
+	public struct node_allocator { }
+	public struct node_pointer_allocator { }
 
 	[StructLayout(LayoutKind.Sequential, Size = 28)]
-	public struct cb { }
+	public struct basic_string { }
 
 	[StructLayout(LayoutKind.Sequential, Size = 12)]
-	public struct ac
+	public struct list
 	{
 		[StructLayout(LayoutKind.Sequential, Size = 4)]
 		public struct iterator { }
@@ -102,7 +93,7 @@ namespace std
 		public struct const_iterator { }
 	}
 
-	public struct af
+	public struct _List_nod
 	{
 		[StructLayout(LayoutKind.Sequential, Size = 12)]
 		public struct _Node { }
@@ -134,10 +125,19 @@ namespace ATL
 
 	[StructLayout(LayoutKind.Sequential, Size = 44)]
 	public struct _ATL_WIN_MODULE70 { }
+
+	[StructLayout(LayoutKind.Sequential, Size = 12)]
+	public struct CSimpleArray { }
 }
 
 namespace ClearCase
 {
 	public struct ICCHistoryRecords { }
 	public struct ICCHistoryRecord { }
+
+	[StructLayout(LayoutKind.Sequential, Size = 4)]
+	public struct ICCHistoryRecordsPtr { }
+
+	[StructLayout(LayoutKind.Sequential, Size = 4)]
+	public struct ICCHistoryRecordPtr { }
 }

@@ -129,21 +129,21 @@ public unsafe class HelperTests
 			list[2]++;
 		}
 		Assert.Equal(3, References(&kept));
-		std.ac.iterator end;
-		Module.ListEnd((std.ac*) list, &end);
-		std.ac.iterator first;
-		Module.ConstructIterator(&first, *Module.NextNode((std.af._Node*) head));
-		Assert.True(Module.IteratorNotEqual((std.ac.const_iterator*) &first, (std.ac.const_iterator*) &end));
+		std.list.iterator end;
+		Module.ListEnd((std.list*) list, &end);
+		std.list.iterator first;
+		Module.ConstructIterator(&first, *Module.NextNode((std._List_nod._Node*) head));
+		Assert.True(Module.IteratorNotEqual((std.list.const_iterator*) &first, (std.list.const_iterator*) &end));
 		Assert.Equal("kept", Text(Module.IteratorValue(&first)));
-		Module.DestroyList((std.ac*) list);
+		Module.DestroyList((std.list*) list);
 		Assert.Equal(1, References(&kept));
 		Assert.Equal(0, list[1]);
 		Assert.Equal(0, list[2]);
 	}
 
-	private static std.cb CopyOf(string text)
+	private static std.basic_string CopyOf(string text)
 	{
-		std.cb source;
+		std.basic_string source;
 		byte* heap = (byte*) Module.@new((uint) text.Length + 17);
 		for (int index = 0; index < text.Length; index++)
 		{
@@ -153,7 +153,7 @@ public unsafe class HelperTests
 		*((int*) ((byte*) &source + 4)) = (int) heap;
 		*((int*) ((byte*) &source + 20)) = text.Length;
 		*((int*) ((byte*) &source + 24)) = text.Length + 16;
-		std.cb copy;
+		std.basic_string copy;
 		Module.CopyString(&copy, &source);
 		return copy;
 	}
@@ -161,10 +161,10 @@ public unsafe class HelperTests
 	[Fact]
 	public void StringCopiesStayInlineBelowSixteenCharactersAndGoToTheHeapAbove()
 	{
-		std.cb inline = CopyOf("fifteen letters");
+		std.basic_string inline = CopyOf("fifteen letters");
 		Assert.True(Module.StringPointer(&inline) == (sbyte*) ((byte*) &inline + 4));
 		Assert.Equal("fifteen letters", new string(Module.StringData(&inline)));
-		std.cb heap = CopyOf("sixteen letters!");
+		std.basic_string heap = CopyOf("sixteen letters!");
 		Assert.False(Module.StringPointer(&heap) == (sbyte*) ((byte*) &heap + 4));
 		Assert.Equal("sixteen letters!", new string(Module.StringData(&heap)));
 		Assert.Equal(16u, Module.StringSize(&heap));
@@ -173,7 +173,7 @@ public unsafe class HelperTests
 	[Fact]
 	public void TheSimpleArrayRaisesAnExceptionForAnIndexOutOfRange()
 	{
-		eg* array = (eg*) Module.@new(12);
+		CSimpleArray* array = (CSimpleArray*) Module.@new(12);
 		Module.ConstructSimpleArray(array);
 		*((int*) array) = (int) Module.@new(4);
 		*((int*) ((byte*) array + 4)) = 2;
@@ -250,10 +250,10 @@ public unsafe class HelperTests
 		Module.CheckHResult(1);
 		Assert.Equal(-2147467259, Assert.Throws<COMException>(() => Module.CheckHResult(-2147467259)).ErrorCode);
 		int* pointer = stackalloc int[1];
-		Assert.Equal(-2147467261, Assert.Throws<COMException>(() => Module.GetHistoryRecords((ae*) pointer)).ErrorCode);
-		Assert.Equal(-2147467261, Assert.Throws<COMException>(() => Module.GetHistoryRecord((ad*) pointer)).ErrorCode);
+		Assert.Equal(-2147467261, Assert.Throws<COMException>(() => Module.GetHistoryRecords((ClearCase.ICCHistoryRecordsPtr*) pointer)).ErrorCode);
+		Assert.Equal(-2147467261, Assert.Throws<COMException>(() => Module.GetHistoryRecord((ClearCase.ICCHistoryRecordPtr*) pointer)).ErrorCode);
 		*pointer = 4321;
-		Assert.True(Module.GetHistoryRecord((ad*) pointer) == (ClearCase.ICCHistoryRecord*) 4321);
+		Assert.True(Module.GetHistoryRecord((ClearCase.ICCHistoryRecordPtr*) pointer) == (ClearCase.ICCHistoryRecord*) 4321);
 	}
 
 	[Fact]
