@@ -7,10 +7,6 @@ using Rational.Test.Ft.VisualStudio.Cm;
 using ATL;
 
 internal partial class Module {
-	private const CMOperation CheckoutUnreservedOperation = (CMOperation)2;
-	private const CMOperation CheckoutReservedOperation = (CMOperation)3;
-	private const CMOperation RemoveOperation = (CMOperation)6;
-
 	[DllImport("msvcrt.dll")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
@@ -779,11 +775,11 @@ internal partial class Module {
 		CMOperation operation;
 		if (!preferences.GetReserved())
 		{
-			operation = CheckoutUnreservedOperation;
+			operation = CMOperation.CheckoutUnreserved;
 		}
 		else
 		{
-			operation = CheckoutReservedOperation;
+			operation = CMOperation.CheckoutReserved;
 		}
 		int result;
 		StateCache.GetInstance().Enable();
@@ -825,7 +821,7 @@ internal partial class Module {
 	public static unsafe int ClearCaseRemove(CSccClearCase* self, HWND__* hWnd, int nFiles, sbyte** lpFileNames, sbyte* lpComment, int dwFlags, void* pvOptions)
 	{
 		StateCache.GetInstance().Enable();
-		int result = RunOperation(self, hWnd, nFiles, lpFileNames, lpComment, dwFlags, pvOptions, RemoveOperation);
+		int result = RunOperation(self, hWnd, nFiles, lpFileNames, lpComment, dwFlags, pvOptions, CMOperation.Remove);
 		StateCache.GetInstance().Disable();
 		GCHandle handle = ((GCHandle) new IntPtr(*((int*) ((byte*) self + 4))));
 		((ClearCasePreferencesMgr) handle.Target).Reset();
@@ -848,9 +844,9 @@ internal partial class Module {
 	}
 	
 	/// <summary>
-	/// Called with a null ppvOptions, this only asks whether command options exist. Commands 2 and
-	/// 4 answer 2 and every other command answers 1. With a non-null pointer, the preference dialog
-	/// for that command is shown and nothing is written back through ppvOptions.
+	/// Called with a null ppvOptions, this only asks whether command options exist. Check-in and
+	/// add answer 2 and every other command answers 1. With a non-null pointer, the preference
+	/// dialog for that command is shown and nothing is written back through ppvOptions.
 	/// </summary>
 	public static unsafe int ClearCaseGetCommandOptions(CSccClearCase* self, HWND__* hWnd, int nCommand, void** ppvOptions)
 	{
@@ -858,8 +854,8 @@ internal partial class Module {
 		{
 			switch (nCommand)
 			{
-				case 2:
-				case 4:
+				case (int) CShpSCCCOMMAND.Checkin:
+				case (int) CShpSCCCOMMAND.Add:
 					return 2;
 			}
 			return 1;
@@ -1366,7 +1362,7 @@ internal partial class Module {
 			// A return of 1 means a message arrived rather than the handle being signaled, so the
 			// null message to the desktop window lets it be processed before waiting again. A null
 			// event handle skips the wait entirely.
-			while (MsgWaitForMultipleObjects(1u, (void**) b, 0, 4294967295u, 64u) == 1)
+			while (MsgWaitForMultipleObjects(1u, (void**) b, 0, uint.MaxValue, 64u) == 1)
 			{
 				SendMessageA(GetDesktopWindow(), 0u, 0u, 0);
 			}
@@ -1962,7 +1958,7 @@ internal partial class Module {
 		*((int*) ((byte*) target + 24)) = 15;
 		*((int*) ((byte*) target + 20)) = 0;
 		*((sbyte*) ((byte*) target + 4)) = 0;
-		AssignString(target, _Right, 0u, 4294967295u);
+		AssignString(target, _Right, 0u, uint.MaxValue);
 		return (target);
 	}
 	
@@ -2033,7 +2029,7 @@ internal partial class Module {
 	
 	public static unsafe uint AllocatorMaxSize(std.char_allocator* b)
 	{
-		return (4294967295u);
+		return (uint.MaxValue);
 	}
 	
 	public static unsafe sbyte* AllocateCharBuffer(uint _Count, sbyte* hint)
