@@ -370,9 +370,7 @@ internal partial class Module {
 	[return: MarshalAs(UnmanagedType.U1)]
 	public static unsafe bool SetRegistryString(HKEY__* parentKey, sbyte* keyName, sbyte* valueName, sbyte* val, [MarshalAs(UnmanagedType.U1)] bool createIfNotThere)
 	{
-		uint length;
-		length = strlen(val);
-		return (SetRegistryValue(parentKey, keyName, valueName, 1u, ((byte*)val), (length + 1), createIfNotThere));
+		return (SetRegistryValue(parentKey, keyName, valueName, 1u, ((byte*)val), (strlen(val) + 1), createIfNotThere));
 	}
 	
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -431,7 +429,7 @@ internal partial class Module {
 				{
 					DeleteArray(narrowString);
 				}
-				delete((void*) b);
+				delete(b);
 			}
 			return 0;
 		}
@@ -452,9 +450,9 @@ internal partial class Module {
 		}
 		if ((flags & 1) != 0)
 		{
-			delete((void*) b);
+			delete(b);
 		}
-		return ((void*) b);
+		return (b);
 	}
 	
 	public static unsafe void DestroyData(_bstr_t.Data_t* b)
@@ -533,9 +531,9 @@ internal partial class Module {
 		DestroySccOriginal(b);
 		if ((flags & 1) != 0)
 		{
-			delete((void*) b);
+			delete(b);
 		}
-		return ((void*) b);
+		return (b);
 	}
 	
 	public static unsafe int DllMain(HINSTANCE__* hinstDLL, uint fdwReason, void* lpReserved)
@@ -571,7 +569,7 @@ internal partial class Module {
 		{
 			if (!constructed)
 			{
-				delete((void*) aggregate);
+				delete(aggregate);
 			}
 		}
 		return (result);
@@ -614,8 +612,7 @@ internal partial class Module {
 	public static unsafe ProjectMgrHandle* ConstructProjectMgrHandle(ProjectMgrHandle* b)
 	{
 		GCHandle handle = GCHandle.Alloc(null);
-		IntPtr pointer = ((IntPtr) handle);
-		*((int*) b) = pointer.ToInt32();
+		*((int*) b) = ((IntPtr) handle).ToInt32();
 		return (b);
 	}
 	
@@ -684,7 +681,7 @@ internal partial class Module {
 		{
 			if (!constructed)
 			{
-				delete((void*) data);
+				delete(data);
 			}
 		}
 		*((int*) b) = (int) result;
@@ -905,8 +902,7 @@ internal partial class Module {
 	public static unsafe PreferencesHandle* ConstructPreferencesHandle(PreferencesHandle* b)
 	{
 		GCHandle handle = GCHandle.Alloc(null);
-		IntPtr pointer = ((IntPtr) handle);
-		*((int*) b) = pointer.ToInt32();
+		*((int*) b) = ((IntPtr) handle).ToInt32();
 		return (b);
 	}
 	
@@ -1069,7 +1065,7 @@ internal partial class Module {
 	
 	public static unsafe void DeallocateNode(std.node_allocator* b, std._List_nod._Node* _Ptr, uint count)
 	{
-		delete((void*) _Ptr);
+		delete(_Ptr);
 	}
 	
 	public static unsafe void DestroyNodePointer(std.node_pointer_allocator* b, std._List_nod._Node** _Ptr)
@@ -1102,9 +1098,9 @@ internal partial class Module {
 		DestructNode(b);
 		if ((flags & 1) != 0)
 		{
-			delete((void*) b);
+			delete(b);
 		}
-		return ((void*) b);
+		return (b);
 	}
 	
 	/// <summary>
@@ -1171,7 +1167,7 @@ internal partial class Module {
 		{
 			if (!constructed)
 			{
-				delete((void*) data);
+				delete(data);
 			}
 		}
 		*((int*) b) = (int) result;
@@ -1240,7 +1236,7 @@ internal partial class Module {
 		{
 			if (!constructed)
 			{
-				delete((void*) data);
+				delete(data);
 			}
 		}
 		*((int*) b) = (int) result;
@@ -1338,7 +1334,7 @@ internal partial class Module {
 		{
 			if (!constructed)
 			{
-				delete((void*) data);
+				delete(data);
 			}
 		}
 		*((int*) b) = (int) result;
@@ -1409,7 +1405,7 @@ internal partial class Module {
 		{
 			if (!constructed)
 			{
-				delete((void*) data);
+				delete(data);
 			}
 		}
 		// The payload produced by ConstructData takes the place of b's old payload only after
@@ -1551,7 +1547,7 @@ internal partial class Module {
 	/// Orders by UTF-16 code unit over the shorter length, then by length. For example, "ab"
 	/// against "abc" matches for 2 units and then returns -1 because the left is shorter. A
 	/// differing unit returns the raw difference, so callers must test only the sign. Two null
-	/// payloads give ~(-1) = 0, which makes them equal.
+	/// payloads give 0, which makes them equal.
 	/// </summary>
 	public static unsafe int CompareData(_bstr_t.Data_t* b, _bstr_t.Data_t* str)
 	{
@@ -1562,12 +1558,7 @@ internal partial class Module {
 		uint count;
 		if (left == null)
 		{
-			int result = -1;
-			if (right == null)
-			{
-				result = ~result;
-			}
-			return (result);
+			return ((right == null) ? 0 : -1);
 		}
 		if (right == null)
 		{
@@ -1661,16 +1652,14 @@ internal partial class Module {
 		}
 		catch
 		{
-			int value;
 			if (Marshal.GetExceptionCode() != -1073741801)
 			{
-				value = -2147467259;
+				result = -2147467259;
 			}
 			else
 			{
-				value = -2147024882;
+				result = -2147024882;
 			}
-			result = value;
 		}
 		return result;
 	}
@@ -2014,7 +2003,7 @@ internal partial class Module {
 	
 	public static unsafe void DeallocateChars(std.char_allocator* b, sbyte* _Ptr, uint count)
 	{
-		delete((void*) _Ptr);
+		delete(_Ptr);
 	}
 	
 	public static unsafe uint StringMaxSize(std.basic_string* b)
