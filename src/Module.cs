@@ -1276,7 +1276,7 @@ internal partial class Module {
 		_bstr_t.Data_t* previous;
 		// Guards self-assignment. Without this check, releasing the old payload could free the
 		// very data that is about to be shared back into b.
-		if ((nint) b != (nint) source)
+		if (b != source)
 		{
 			previous = (_bstr_t.Data_t*) *((int*) b);
 			if (previous != null)
