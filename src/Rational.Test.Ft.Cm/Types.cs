@@ -30,10 +30,3 @@ namespace Rational.Test.Ft.Cm
 namespace Rational.Test.Ft.Script
 {
 }
-
-namespace Rational.Test.Ft.VisualStudio.Cm
-{
-	public class ProjectMgr
-	{
-	}
-}

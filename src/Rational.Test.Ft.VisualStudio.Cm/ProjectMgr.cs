@@ -1,0 +1,6 @@
+namespace Rational.Test.Ft.VisualStudio.Cm
+{
+	public class ProjectMgr
+	{
+	}
+}
